@@ -222,7 +222,7 @@ namespace Raltavia
             this.tab1.Name = "Raltavia";
         }
 
-        private int ValidateLogin(string username, string pass)
+        internal int ValidateLogin(string username, string pass)
         {
             int num = 0;
             string userName = username;
