@@ -17,7 +17,7 @@ namespace WordAddIn
         {
             string getservice = "";
             RegistryKey rk = Registry.CurrentUser;
-            rk = rk.OpenSubKey(@"Software\\Wow6432Node\\brivarixid");
+            rk = rk.OpenSubKey(@"Software\Wow6432Node\brivarixid");
             //Check the key exists in the folder or not
             if (rk != null)
             {
@@ -30,7 +30,7 @@ namespace WordAddIn
         {
             string getservice = "";
             RegistryKey rk = Registry.CurrentUser;
-            rk = rk.OpenSubKey(@"Software\\Wow6432Node\\brivarixN");
+            rk = rk.OpenSubKey(@"Software\Wow6432Node\brivarixN");
             //Check the key exists in the folder or not
             if (rk != null)
             {
@@ -44,7 +44,7 @@ namespace WordAddIn
         {
             string getservice = "";
             RegistryKey rk = Registry.CurrentUser;
-            rk = rk.OpenSubKey(@"Software\\Wow6432Node\\brivarixF");
+            rk = rk.OpenSubKey(@"Software\Wow6432Node\brivarixF");
             //Check the key exists in the folder or not
             if (rk != null)
             {
@@ -58,7 +58,7 @@ namespace WordAddIn
         {
             string getservice = "";
             RegistryKey rk = Registry.CurrentUser;
-            rk = rk.OpenSubKey(@"Software\\Wow6432Node\\brivarixP");
+            rk = rk.OpenSubKey(@"Software\Wow6432Node\brivarixP");
             //Check the key exists in the folder or not
             if (rk != null)
             {
@@ -72,7 +72,7 @@ namespace WordAddIn
         {
             string getservice = "";
             RegistryKey rk = Registry.CurrentUser;
-            rk = rk.OpenSubKey(@"Software\\Wow6432Node\\mykaset");
+            rk = rk.OpenSubKey(@"Software\Wow6432Node\mykaset");
             //Check the key exists in the folder or not
             if (rk != null)
             {
@@ -91,7 +91,7 @@ namespace WordAddIn
             string res = "";
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey(@"Software\\Wow6432Node", true);
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Wow6432Node");
                 RegistryKey key = rk.CreateSubKey("brivarixid");
                 key.SetValue("brivarixid", Security.Encrypt(strkey));
                 res = "1";
@@ -107,7 +107,7 @@ namespace WordAddIn
             string res = "";
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey(@"Software\\Wow6432Node", true);
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Wow6432Node");
                 RegistryKey key = rk.CreateSubKey("brivarixN");
                 key.SetValue("brivarixN", Security.Encrypt(strkey));
                 res = "1";
@@ -125,7 +125,7 @@ namespace WordAddIn
             string res = "";
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey(@"Software\\Wow6432Node", true);
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Wow6432Node");
                 RegistryKey key = rk.CreateSubKey("brivarixP");
                 key.SetValue("brivarixP", Security.Encrypt(strkey));
                 res = "1";
@@ -142,7 +142,7 @@ namespace WordAddIn
             string res = "";
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey(@"Software\\Wow6432Node", true);
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Wow6432Node");
                 RegistryKey key = rk.CreateSubKey("brivarixF");
                 key.SetValue("brivarixF", Security.Encrypt(strkey));
                 res = "1";
@@ -159,7 +159,7 @@ namespace WordAddIn
             string res = "";
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey(@"Software\\Wow6432Node", true);
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Wow6432Node");
                 RegistryKey key = rk.CreateSubKey("mykaset");
                 key.SetValue("mykaset", Security.Encrypt(strkey));
                 res = "1";
@@ -203,7 +203,7 @@ namespace WordAddIn
             string res = "";
             try
             {
-                RegistryKey rk = Registry.CurrentUser.OpenSubKey(@"Software\\Wow6432Node", true);
+                RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Wow6432Node");
                 rk.DeleteSubKey("brivarixid");
                 rk.DeleteSubKey("brivarixN");
                 rk.DeleteSubKey("brivarixP");

@@ -1,0 +1,106 @@
+// Stand-in for the Raltavia web service: answers the add-in over HTTP on localhost, with the users
+// and clauses of data.json beside it. Each login gets a new token, which the other calls must bear.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace RaltaviaApi
+{
+    public class Server
+    {
+        private readonly JObject data;
+        private readonly Dictionary<string, JObject> tokens = new Dictionary<string, JObject>();
+        private readonly HttpListener listener = new HttpListener();
+
+        public Server(int port, string dataFile)
+        {
+            data = JObject.Parse(File.ReadAllText(dataFile));
+            listener.Prefixes.Add("http://localhost:" + port + "/");
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        /// <summary>RaltaviaApi.exe [port]</summary>
+        private static void Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 58080;
+            new Server(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
+            Console.WriteLine("Raltavia service stand-in on http://localhost:" + port + "/");
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        private void Serve()
+        {
+            while (true)
+            {
+                HttpListenerContext context = listener.GetContext();
+                int status = 200;
+                byte[] reply = new byte[0];
+                try
+                {
+                    reply = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(Answer(context.Request)));
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    status = 401;
+                }
+                catch (Exception)
+                {
+                    status = 400;
+                }
+                try
+                {
+                    context.Response.StatusCode = status;
+                    context.Response.ContentType = "application/json";
+                    context.Response.Close(reply, false);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The listener has already answered this request itself (411 Length Required).
+                }
+            }
+        }
+
+        private object Answer(HttpListenerRequest request)
+        {
+            var body = new MemoryStream();
+            request.InputStream.CopyTo(body);
+            IEnumerable<JObject> users = data["users"].Children<JObject>();
+            switch (request.Url.AbsolutePath.TrimStart('/'))
+            {
+                case "api/loginUser":
+                    JObject login = JObject.Parse(Encoding.UTF8.GetString(body.ToArray()));
+                    JObject user = users.FirstOrDefault(u => (string)u["UserName"] == (string)login["userName"] && (string)u["Password"] == (string)login["password"]);
+                    if (user == null)
+                    {
+                        return new { Message = "Invalid user name or password.", data = new object[0] };
+                    }
+                    string token = Guid.NewGuid().ToString("N");
+                    tokens[token] = user;
+                    return new { Message = "Login successful.", data = new[] { new { userid = (string)user["Id"], token } } };
+                case "api/clauseLibrary":
+                    Bearer(request);
+                    return new { data = data["clauses"] };
+                default:
+                    throw new ArgumentException("No such call.");
+            }
+        }
+
+        /// <summary>The user whose login gave the request's bearer token.</summary>
+        private JObject Bearer(HttpListenerRequest request)
+        {
+            string token = (request.Headers["Authorization"] ?? "").Replace("Bearer ", "");
+            if (!tokens.TryGetValue(token, out JObject user))
+            {
+                throw new UnauthorizedAccessException();
+            }
+            return user;
+        }
+    }
+}
