@@ -39,7 +39,7 @@ namespace Raltavia.Tests
         public void LogOutForgetsTheLoginAndHidesThePane()
         {
             Word.LogIn("asha", "Clause#2026");
-            Assert.Equal(new[] { "Raltavia Says : You have logged out successfully." }, Word.Messages(Globals.Ribbons.Ribbon1.Logout.PerformClick));
+            Assert.Equal(new[] { "Raltavia Says : You have logged out successfully." }, Word.Messages(Word.Ribbon.Logout.PerformClick));
             Assert.Equal("", RegKey.GetLoginID() + RegKey.GetUserName() + RegKey.GetPassword());
             Assert.False(Word.Host.AddIn.CustomTaskPanes.Single().Visible);
         }

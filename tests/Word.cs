@@ -20,8 +20,10 @@ namespace Raltavia.Tests
     internal static class Word
     {
         internal static readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "raltavia-tests-" + Guid.NewGuid().ToString("N"))).FullName;
-        internal static readonly api::RaltaviaApi.Server Service = new api::RaltaviaApi.Server(new Uri(ConfigurationManager.AppSettings["ContratAdminApiUrl"]).Port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
+        internal static readonly api::RaltaviaApi.Server Service = new api::RaltaviaApi.Server(new Uri(ConfigurationManager.AppSettings["ContratAdminApiUrl"]).Port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"), Folder);
         internal static readonly Host Host = new Host(Path.Combine(Folder, "Contract.txt"));
+
+        internal static Raltavia Ribbon => (Raltavia)Host.Ribbons.Single();
 
         internal static Control Find(Control parent, string name) => parent.Controls.Find(name, true).Single();
 
@@ -53,8 +55,7 @@ namespace Raltavia.Tests
         /// <summary>LogIn on the ribbon, then the Login form filled in and its LogIn button clicked.</summary>
         internal static List<string> LogIn(string user, string password)
         {
-            GC.KeepAlive(Service);
-            Globals.Ribbons.Ribbon1.button2.PerformClick();
+            Ribbon.button2.PerformClick();
             Login form = Application.OpenForms.OfType<Login>().Last();
             Find(form, "txtUserName").Text = user;
             Find(form, "txtPassword").Text = password;

@@ -1,5 +1,6 @@
 // Stand-in for the Raltavia web service: answers the add-in over HTTP on localhost, with the users
-// and clauses of data.json beside it. Each login gets a new token, which the other calls must bear.
+// and clauses of data.json beside it, and the documents saved into a folder. Each login gets a new
+// token, which the other calls must bear.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,23 +16,26 @@ namespace RaltaviaApi
     public class Server
     {
         private readonly JObject data;
+        private readonly string folder;
         private readonly Dictionary<string, JObject> tokens = new Dictionary<string, JObject>();
         private readonly HttpListener listener = new HttpListener();
 
-        public Server(int port, string dataFile)
+        public Server(int port, string dataFile, string folder)
         {
             data = JObject.Parse(File.ReadAllText(dataFile));
+            this.folder = folder;
             listener.Prefixes.Add("http://localhost:" + port + "/");
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
-        /// <summary>RaltaviaApi.exe [port]</summary>
+        /// <summary>RaltaviaApi.exe [port [folder for saved documents]]</summary>
         private static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 58080;
-            new Server(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
-            Console.WriteLine("Raltavia service stand-in on http://localhost:" + port + "/");
+            string folder = args.Length > 1 ? args[1] : Path.Combine(Path.GetTempPath(), "raltavia-files");
+            new Server(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"), folder);
+            Console.WriteLine("Raltavia service stand-in on http://localhost:" + port + "/, saving into " + folder);
             Thread.Sleep(Timeout.Infinite);
         }
 
@@ -87,6 +91,11 @@ namespace RaltaviaApi
                 case "api/clauseLibrary":
                     Bearer(request);
                     return new { data = data["clauses"] };
+                case "api/saveFile":
+                    string saved = Path.Combine(folder, (string)Bearer(request)["Id"], Path.GetFileName(request.Headers["fileName"]));
+                    Directory.CreateDirectory(Path.GetDirectoryName(saved));
+                    File.WriteAllBytes(saved, body.ToArray());
+                    return new { Message = "The document is saved in Raltavia." };
                 default:
                     throw new ArgumentException("No such call.");
             }
