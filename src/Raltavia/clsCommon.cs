@@ -1,6 +1,7 @@
 using Raltavia.Common;
 using Newtonsoft.Json;
 using System;
+using System.Configuration;
 using System.Data;
 using System.Net;
 using System.Text;
@@ -31,7 +32,7 @@ namespace Raltavia
 
         public static DataTable GetUrlPath()
         {
-            string apiUrl = "https://file.example/";
+            string apiUrl = ConfigurationManager.AppSettings["FileApiUrl"].ToString();
             DataTable dt = new DataTable();
             using (var client = new WebClient())
             {
@@ -48,12 +49,9 @@ namespace Raltavia
 
                 // Same decoding as GetKey: JSON string, then base64, then AES decryption.
                 byte[] utf8data = Convert.FromBase64String(dynJson);
-                var jsonstring = JsonConvert.SerializeObject(AES.DecryptAes(utf8data));
-                // Removing all backslashes also removes the escapes in Windows paths, e.g.
-                // "C:\\docs" becomes "C:docs".
-                jsonstring = jsonstring.Replace("\\", "");
-                jsonstring = jsonstring.Replace("\"[{", "[{");
-                jsonstring = jsonstring.Replace("}]\"", "}]");
+                // The decrypted JSON is read as it is: removing all backslashes, as was done, also
+                // removed the escapes in Windows paths, e.g. "C:\\docs" became "C:docs".
+                var jsonstring = AES.DecryptAes(utf8data);
 
                 // Newtonsoft maps a JSON array of objects to rows, taking columns from the first
                 // object.

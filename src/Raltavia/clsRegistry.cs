@@ -2,23 +2,24 @@ using Raltavia.Common;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 
 namespace Raltavia
 {
     public class clsRegistry
     {
-        private static string apiUrl = "https://file.example/";
+        private static string apiUrl = ConfigurationManager.AppSettings["FileApiUrl"].ToString();
 
         public static void SavetoRegistry(string usernamecripted, string pwdencripted, string userid, string mdrive)
         {
             string s = "";
             try
             {
-                // OpenSubKey returns null when the key is missing, so subreg.CreateSubKey then
-                // throws and the catch below drops it; nothing is written and the caller is not
-                // told.
-                Microsoft.Win32.RegistryKey subreg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Wow6432Node", true);
+                // CreateSubKey creates Software\Wow6432Node where it is missing; OpenSubKey returned
+                // null there, so subreg.CreateSubKey threw, the catch below dropped it and nothing
+                // was written without the caller being told.
+                Microsoft.Win32.RegistryKey subreg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Wow6432Node");
                 Microsoft.Win32.RegistryKey key = subreg.CreateSubKey("BrileBex");
                 // All four values are written as strings; GetKey and GetDriveName read them back
                 // with ToString, so a missing value makes those readers throw.
@@ -75,13 +76,10 @@ namespace Raltavia
                     var dynJson = JsonConvert.DeserializeObject(result);
 
                     byte[] utf8data = Convert.FromBase64String(dynJson);
-                    // Serializing the decrypted text wraps and escapes it; the three replaces
-                    // remove every backslash and the quotes around the array, so a reply whose
-                    // values contain a backslash or quote would be corrupted.
-                    var jsonstring = JsonConvert.SerializeObject(AES.DecryptAes(utf8data));
-                    jsonstring = jsonstring.Replace("\\", "");
-                    jsonstring = jsonstring.Replace("\"[{", "[{");
-                    jsonstring = jsonstring.Replace("}]\"", "}]");
+                    // The decrypted text is the JSON array and is read as it is. It was serialized
+                    // again and stripped of every backslash and of the quotes around the array,
+                    // which corrupted values holding a backslash or quote, and failed on "[]".
+                    var jsonstring = AES.DecryptAes(utf8data);
 
                     List<FirmUserObject> userList = JsonConvert.DeserializeObject<List<FirmUserObject>>(jsonstring);
                     // Only the first user is used; an empty list or empty Id both give "".

@@ -1,5 +1,6 @@
 // Stand-in for the Raltavia web service: answers the add-in over HTTP on localhost, with the users
-// and clauses of data.json beside it, and the documents saved into a folder. Each login gets a new
+// and clauses of data.json beside it, and the documents saved into a folder. The file service's
+// calls, /API/..., are encrypted with the add-in's own AES helper. Each login gets a new
 // token, which the other calls must bear.
 using System;
 using System.Collections.Generic;
@@ -10,6 +11,7 @@ using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Raltavia.Common;
 
 namespace RaltaviaApi
 {
@@ -96,10 +98,25 @@ namespace RaltaviaApi
                     Directory.CreateDirectory(Path.GetDirectoryName(saved));
                     File.WriteAllBytes(saved, body.ToArray());
                     return new { Message = "The document is saved in Raltavia." };
+                case "API/LoginUser":
+                    JObject firmUser = users.FirstOrDefault(u => (string)u["UserName"] == Decrypt(request.Headers["username"]) && (string)u["Password"] == Decrypt(request.Headers["password"]));
+                    return Encrypt(firmUser == null ? new JArray() : new JArray(new JObject { ["Id"] = firmUser["Id"], ["FirmId"] = firmUser["FirmId"], ["UserName"] = firmUser["UserName"] }));
+                case "API/ListUrlPath":
+                    JObject owner = users.FirstOrDefault(u => (string)u["Id"] == Decrypt(request.Headers["uId"]));
+                    if (owner == null || request.Headers["Authorization"] != "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes((string)owner["Id"])))
+                    {
+                        throw new UnauthorizedAccessException();
+                    }
+                    return Encrypt(new JArray(owner["UrlPaths"].Select(path => new JObject { ["UrlPath"] = path })));
                 default:
                     throw new ArgumentException("No such call.");
             }
         }
+
+        private static string Decrypt(string header) => AES.DecryptAes(Convert.FromBase64String(header));
+
+        /// <summary>A reply of the file service: base64 of the AES-encrypted JSON, sent as a JSON string.</summary>
+        private static string Encrypt(JArray reply) => Convert.ToBase64String(AES.EncryptAes(reply.ToString(Formatting.None)));
 
         /// <summary>The user whose login gave the request's bearer token.</summary>
         private JObject Bearer(HttpListenerRequest request)
