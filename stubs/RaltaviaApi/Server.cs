@@ -99,10 +99,12 @@ namespace RaltaviaApi
                     File.WriteAllBytes(saved, body.ToArray());
                     return new { Message = "The document is saved in Raltavia." };
                 case "API/LoginUser":
-                    JObject firmUser = users.FirstOrDefault(u => (string)u["UserName"] == Decrypt(request.Headers["username"]) && (string)u["Password"] == Decrypt(request.Headers["password"]));
+                    string userName = Decrypt(request.Headers["username"]), password = Decrypt(request.Headers["password"]);
+                    JObject firmUser = users.FirstOrDefault(u => (string)u["UserName"] == userName && (string)u["Password"] == password);
                     return Encrypt(firmUser == null ? new JArray() : new JArray(new JObject { ["Id"] = firmUser["Id"], ["FirmId"] = firmUser["FirmId"], ["UserName"] = firmUser["UserName"] }));
                 case "API/ListUrlPath":
-                    JObject owner = users.FirstOrDefault(u => (string)u["Id"] == Decrypt(request.Headers["uId"]));
+                    string userId = Decrypt(request.Headers["uId"]);
+                    JObject owner = users.FirstOrDefault(u => (string)u["Id"] == userId);
                     if (owner == null || request.Headers["Authorization"] != "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes((string)owner["Id"])))
                     {
                         throw new UnauthorizedAccessException();
