@@ -40,23 +40,22 @@ namespace Raltavia.Tests
         {
             Word.LogIn("asha", "Clause#2026");
             Assert.Equal(new[] { "Raltavia Says : You have logged out successfully." }, Word.Messages(Word.Ribbon.Logout.PerformClick));
-            Assert.Equal("", RegKey.GetLoginID() + RegKey.GetUserName() + RegKey.GetPassword());
+            Assert.Equal("", RegKey.GetLoginID() + RegKey.GetUserName() + RegKey.GetPassword() + RegKey.GetToken());
             Assert.False(Word.Host.AddIn.CustomTaskPanes.Single().Visible);
         }
 
         [Fact]
-        public void StoredValuesRoundTripEncryptedAndLogoutKeepsFirmAndToken()
+        public void StoredValuesRoundTripEncryptedAndLogoutClearsThem()
         {
             RegKey.SetLoginID("id-1");
-            RegKey.SetUserName("asha");
+            RegKey.SetUserName("jörg");
             RegKey.SetPassword("secret");
             RegKey.SetFirmid("F-100");
             RegKey.SetToken("token-1");
-            Assert.Equal(new[] { "id-1", "asha", "secret", "F-100", "token-1" }, new[] { RegKey.GetLoginID(), RegKey.GetUserName(), RegKey.GetPassword(), RegKey.GetFirmId(), RegKey.GetToken() });
+            Assert.Equal(new[] { "id-1", "jörg", "secret", "F-100", "token-1" }, new[] { RegKey.GetLoginID(), RegKey.GetUserName(), RegKey.GetPassword(), RegKey.GetFirmId(), RegKey.GetToken() });
             Assert.Equal(Security.Encrypt("secret"), Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\brivarixP").GetValue("brivarixP"));
             Assert.Equal("1", RegKey.Logout());
-            Assert.Equal("", RegKey.GetLoginID() + RegKey.GetUserName() + RegKey.GetPassword());
-            Assert.Equal("F-100token-1", RegKey.GetFirmId() + RegKey.GetToken());
+            Assert.Equal("", RegKey.GetLoginID() + RegKey.GetUserName() + RegKey.GetPassword() + RegKey.GetFirmId() + RegKey.GetToken());
             Assert.NotEmpty(RegKey.GetMACAddress());
             Assert.True(IPAddress.TryParse(RegKey.GetLocalIPAddress(), out _));
         }

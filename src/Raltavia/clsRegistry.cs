@@ -17,8 +17,7 @@ namespace Raltavia
             try
             {
                 // CreateSubKey creates Software\Wow6432Node where it is missing; OpenSubKey returned
-                // null there, so subreg.CreateSubKey threw, the catch below dropped it and nothing
-                // was written without the caller being told.
+                // null there, so nothing was written.
                 Microsoft.Win32.RegistryKey subreg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Wow6432Node");
                 Microsoft.Win32.RegistryKey key = subreg.CreateSubKey("BrileBex");
                 // All four values are written as strings; GetKey and GetDriveName read them back
@@ -33,6 +32,8 @@ namespace Raltavia
             catch (Exception ex)
             {
                 s = "";
+                // A failed write reaches the caller, which would otherwise take the login as stored.
+                throw;
             }
         }
 
@@ -46,6 +47,7 @@ namespace Raltavia
                 // GetValue returns null when "Drive" is absent, so ToString throws even though the
                 // key exists; only a missing key yields "".
                 s = key.GetValue("Drive").ToString();
+                key.Close();
             }
             return s;
         }

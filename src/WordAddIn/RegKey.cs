@@ -204,9 +204,11 @@ namespace WordAddIn
             try
             {
                 RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Wow6432Node");
-                rk.DeleteSubKey("brivarixid");
-                rk.DeleteSubKey("brivarixN");
-                rk.DeleteSubKey("brivarixP");
+                rk.DeleteSubKey("brivarixid", false);
+                rk.DeleteSubKey("brivarixN", false);
+                rk.DeleteSubKey("brivarixP", false);
+                rk.DeleteSubKey("brivarixF", false);
+                rk.DeleteSubKey("mykaset", false);
                 res = "1";
             }
             catch (System.Exception ex)

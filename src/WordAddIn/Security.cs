@@ -18,7 +18,7 @@ namespace WordAddIn
                 hashMD5 = null;
                 DES.Key = byteHash;
                 DES.Mode = CipherMode.ECB;
-                byte[] Buffer = System.Text.Encoding.ASCII.GetBytes(text);
+                byte[] Buffer = System.Text.Encoding.UTF8.GetBytes(text);
                 return Convert.ToBase64String(DES.CreateEncryptor().TransformFinalBlock(Buffer, 0, Buffer.Length)).Replace('+', '-').Replace('/', '_');
             }
             catch (System.Exception ex)
@@ -39,13 +39,13 @@ namespace WordAddIn
                 DES.Key = byteHash;
                 DES.Mode = CipherMode.ECB;
                 byte[] Buffer = Convert.FromBase64String(text);
-                string decrypted = System.Text.Encoding.ASCII.GetString(DES.CreateDecryptor().TransformFinalBlock(Buffer, 0, Buffer.Length));
+                string decrypted = System.Text.Encoding.UTF8.GetString(DES.CreateDecryptor().TransformFinalBlock(Buffer, 0, Buffer.Length));
                 DES = null;
                 return decrypted;
             }
             catch (System.Exception ex)
             {
-                return "Wrong Input. " + ex.Message;
+                return "";
             }
         }
     }
