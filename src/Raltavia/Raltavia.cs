@@ -222,36 +222,34 @@ namespace Raltavia
             this.tab1.Name = "Raltavia";
         }
 
-        internal int ValidateLogin(string username, string pass)
+        internal int ValidateLogin(string userName, string password)
         {
-            int num = 0;
-            string userName = username;
-            string password = pass;
+            int result = 0;
             string token = "";
-            string str5 = ConfigurationManager.AppSettings["ContratAdminApiUrl"].ToString();
+            string apiUrl = ConfigurationManager.AppSettings["ContratAdminApiUrl"].ToString();
             using (WebClient client = new WebClient())
             {
                 var requestObj = new { userName = userName, password = password };
                 client.Headers.Add(HttpRequestHeader.ContentType, "application/json");
-                string str6 = JsonConvert.SerializeObject(requestObj);
+                string request = JsonConvert.SerializeObject(requestObj);
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-                string response = client.UploadString(new Uri(str5 + "loginUser"), "POST", str6);
-                JObject test = JObject.Parse(response);
-                dynamic data = test["data"];
+                string response = client.UploadString(new Uri(apiUrl + "loginUser"), "POST", request);
+                JObject reply = JObject.Parse(response);
+                dynamic data = reply["data"];
                 if (data != null)
                 {
-                    string str8 = "";
-                    int num2 = 0;
-                    while (num2 < data.Count)
+                    string message = "";
+                    int i = 0;
+                    while (i < data.Count)
                     {
                         dynamic json = JObject.Parse(response);
-                        str8 = json.Message;
-                        this.struserguid = json.data[num2].userid;
-                        token = json.data[num2].token;
-                        num = 1;
-                        num2++;
+                        message = json.Message;
+                        this.struserguid = json.data[i].userid;
+                        token = json.data[i].token;
+                        result = 1;
+                        i++;
                     }
-                    if (!string.IsNullOrEmpty(str8))
+                    if (!string.IsNullOrEmpty(message))
                     {
                         RegKey.SetUserName(userName);
                         RegKey.SetLoginID(this.struserguid);
@@ -260,7 +258,7 @@ namespace Raltavia
                     }
                 }
             }
-            return num;
+            return result;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Raltavia
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            string str5 = ConfigurationManager.AppSettings["ContratAdminApiUrl"].ToString();
+            string apiUrl = ConfigurationManager.AppSettings["ContratAdminApiUrl"].ToString();
             try
             {
                 using (WebClient client = new WebClient())
@@ -27,7 +27,7 @@ namespace Raltavia
                     client.Headers.Add(HttpRequestHeader.Authorization, "Bearer " + RegKey.GetToken());
                     client.Headers.Add("fileName", System.IO.Path.GetFileName(clsCommon.Path));
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-                    byte[] response = client.UploadData(new Uri(str5 + "saveFile"), "POST", File.ReadAllBytes(clsCommon.Path));
+                    byte[] response = client.UploadData(new Uri(apiUrl + "saveFile"), "POST", File.ReadAllBytes(clsCommon.Path));
                     dynamic json = JObject.Parse(Encoding.UTF8.GetString(response));
                     MessageBox.Show((string)json.Message, "Raltavia Says : ");
                 }
