@@ -33,17 +33,12 @@ namespace Raltavia
 
     public class Raltavia : RibbonBase
     {
-        [AccessedThroughProperty("button2")]
         internal RibbonButton button2;
-        [AccessedThroughProperty("button7")]
         internal RibbonButton button7;
         private IContainer components = null;
-        [AccessedThroughProperty("group1")]
         internal RibbonGroup group1;
-        [AccessedThroughProperty("Logout")]
         internal RibbonButton Logout;
         private ImageList imageList1;
-        [AccessedThroughProperty("tab1")]
         internal RibbonTab tab1;
         private string struserguid = "";
 
@@ -156,11 +151,11 @@ namespace Raltavia
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Raltavia));
-            this.tab1 = ((RibbonTab)this.Factory.CreateRibbonTab());
-            this.group1 = ((RibbonGroup)this.Factory.CreateRibbonGroup());
-            this.button2 = ((RibbonButton)this.Factory.CreateRibbonButton());
-            this.button7 = ((RibbonButton)this.Factory.CreateRibbonButton());
-            this.Logout = ((RibbonButton)this.Factory.CreateRibbonButton());
+            this.tab1 = this.Factory.CreateRibbonTab();
+            this.group1 = this.Factory.CreateRibbonGroup();
+            this.button2 = this.Factory.CreateRibbonButton();
+            this.button7 = this.Factory.CreateRibbonButton();
+            this.Logout = this.Factory.CreateRibbonButton();
             this.imageList1 = new ImageList(this.components);
             this.tab1.SuspendLayout();
             this.group1.SuspendLayout();
@@ -198,11 +193,7 @@ namespace Raltavia
             this.Logout.ShowImage = true;
             this.Logout.Click += new RibbonControlEventHandler(this.button1_Click_1);
             this.imageList1.ColorDepth = ColorDepth.Depth8Bit;
-            Size size = new Size {
-                Width = 0x10,
-                Height = 0x10
-            };
-            this.imageList1.ImageSize =  size;
+            this.imageList1.ImageSize = new Size(16, 16);
             this.imageList1.TransparentColor = Color.Transparent;
             base.Name = "Raltavia";
             base.RibbonType = "Microsoft.Word.Document";
