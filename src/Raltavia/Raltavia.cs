@@ -53,14 +53,14 @@ namespace Raltavia
 
         private void button1_Click_1(object sender, RibbonControlEventArgs e)
         {
-            string str = RegKey.Logout();
+            RegKey.Logout();
             Globals.ThisAddIn.TaskPaneDisable();
             MessageBox.Show("You have logged out successfully.", "Raltavia Says : ");
         }
 
         private void button2_Click(object sender, RibbonControlEventArgs e)
         {
-            string str = RegKey.Logout();
+            RegKey.Logout();
             Globals.ThisAddIn.TaskPaneDisable();
             try
             {
